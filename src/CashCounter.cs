@@ -96,9 +96,24 @@ public class CashCounter : BaseMenu
 		handPointer.SetActive (false);
     }
 
+    /// <summary>
+    /// Releasing the laser completes the scan of the item shown; after a short pause the next item
+    /// comes, and the tenth scan brings the card.
+    /// </summary>
     public void LaserRelease()
     {
         laser.GetComponent<TweenScale>().PlayReverse();
+        monitor.SetActive(true);
+        cash.SetActive(true);
+        CancelInvoke("ItemScanned");
+        Invoke("ItemScanned", 1f);
+    }
+
+    public void ItemScanned()
+    {
+        CancelInvoke("ItemScanned");
+        Singleton<GameManager>.Instance.CashCounter++;
+        ItemNextGetReady(Singleton<GameManager>.Instance.CashCounter);
     }
 
     /// <summary>

@@ -136,6 +136,8 @@ public class CharacterSelectionScene : BaseMenu
 		// Cancelling the remaining pending calls means repeated clicks within the delay push level
 		// selection only once.
 		CancelInvoke ("NextSceneTranition");
+		PlayerPrefs.SetInt ("makeUp", 1);
+		PlayerPrefs.Save ();
 		MenuManager.Instance.PushMenu (GameManager.GameState.LevelSelectionScene);
 	}
 

@@ -136,10 +136,11 @@ public class MakeUpScene : BaseMenu
         {
             Debug.Log("Selected Character : " + Singleton<GameManager>.Instance.SelectedCharacter);
             eyeFront.GetComponent<SpriteRenderer>().sprite = characterTwo[0];
+            character.GetComponent<SpriteRenderer>().sprite = characterTwo[2];
             eyeBrows.GetComponent<SpriteRenderer>().sprite = characterTwo[3];
             lips.GetComponent<SpriteRenderer>().sprite = characterTwo[4];
             cloth.GetComponent<SpriteRenderer>().sprite = characterTwo[6];
-            eyeBlink.GetComponent<SpriteRenderer>().sprite = characterOne[7];
+            eyeBlink.GetComponent<SpriteRenderer>().sprite = characterTwo[7];
             hair.GetComponent<SpriteRenderer>().sprite = characterTwo[8];
         }
         if (Singleton<GameManager>.Instance.SelectedCharacter == 3)
