@@ -139,7 +139,7 @@ public static class Player
 		Console.WriteLine("On screen: " + (menu == null ? "nothing" : menu.state.ToString()));
 		Console.WriteLine("Stack, top first: " + string.Join(", ", MenuManager.Instance.stack));
 		Console.WriteLine("GameManager: " + string.Join(", ", typeof(GameManager).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
-			.Select(f => f.Name + " " + (f.GetValue(game) is int[] items ? string.Join(" ", items) : f.GetValue(game) is UnityEngine.Object o && o != null ? o.name : f.GetValue(game) ?? "none"))));
+			.Select(f => f.Name + " " + (f.GetValue(game) is int[] items ? string.Join(" ", items) : f.GetValue(game) is UnityEngine.Object o ? (o != null ? o.name : "none") : f.GetValue(game) ?? "none"))));
 		Console.WriteLine("Saved: " + string.Join(", ", Progress.Select(key => key + " " + PlayerPrefs.GetInt(key))));
 	}
 

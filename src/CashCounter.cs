@@ -96,10 +96,6 @@ public class CashCounter : BaseMenu
 		handPointer.SetActive (false);
     }
 
-    /// <summary>
-    /// Releasing the laser completes the scan of the item shown; after a short pause the next item
-    /// comes, and the tenth scan brings the card.
-    /// </summary>
     public void LaserRelease()
     {
         laser.GetComponent<TweenScale>().PlayReverse();
