@@ -141,6 +141,7 @@ public static class Player
 		Console.WriteLine("GameManager: " + string.Join(", ", typeof(GameManager).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
 			.Select(f => f.Name + " " + (f.GetValue(game) is int[] items ? string.Join(" ", items) : f.GetValue(game) is UnityEngine.Object o ? (o != null ? o.name : "none") : f.GetValue(game) ?? "none"))));
 		Console.WriteLine("Saved: " + string.Join(", ", Progress.Select(key => key + " " + PlayerPrefs.GetInt(key))));
+		Console.WriteLine("Particles: LevelCompleted " + (Singleton<ParticleManager>.Instance.LevelCompleted.activeSelf ? "on" : "off"));
 	}
 
 	static void Show(GameObject shown, string indent)

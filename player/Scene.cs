@@ -68,9 +68,18 @@ public static class Scene
 		Fill(menu);
 		switch (menu)
 		{
-			case ShopingArea:
+			case ShopingArea shopingArea:
 				foreach (string shelf in Shelves)
 					Buttons(Make(shelf, root.transform), 0);
+				// A tick starts on but unseen, at scale zero, and its TweenScale grows it to full size.
+				foreach (GameObject item in shopingArea.itemInGrid)
+				{
+					GameObject tick = item.transform.Find("tick").gameObject;
+					tick.SetActive(true);
+					tick.transform.localScale = Vector3.zero;
+					tick.GetComponent<TweenScale>().from = Vector3.zero;
+					tick.GetComponent<TweenScale>().to = Vector3.one;
+				}
 				break;
 			case CashCounter cashCounter:
 				var trigger = cashCounter.laser.AddComponent<WeaponXI_EventTrigger>();

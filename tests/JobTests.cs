@@ -127,6 +127,7 @@ public class JobTests : GameTest
 		ShopingArea shopping = Menu<ShopingArea>();
 		FindAllTen();
 		Do("wait 3.6");
+		Assert.All(shopping.itemInGrid, item => Assert.Equal((true, Vector3.one), (item.transform.Find("tick").gameObject.activeSelf, item.transform.Find("tick").localScale)));
 		Assert.False(shopping.grid.activeSelf);
 		Do("tap buttonCashCounter OnButtonCashCounterPress");
 		Menu<CashCounter>();
