@@ -322,6 +322,7 @@ public class MakeUpScene : BaseMenu
         CancelInvoke("BlinkOffOne");
         CancelInvoke("BlinkOnOne");
         CancelInvoke("EyeShadeAnimatorOff");
+        CancelInvoke("EyeShadeParticleOff");
         // The shade is reset to its starting alpha and fades in again only after the tool
         // animation ends, in EyeShadeAnimatorOff.
         eyeShades.GetComponent<TweenAlpha>().ResetToBeginning();
@@ -576,6 +577,7 @@ public class MakeUpScene : BaseMenu
         CancelInvoke("BlinkOffOne");
         CancelInvoke("BlinkOnOne");
         CancelInvoke("LashAnimationOff");
+        CancelInvoke("LashesParticleOff");
         eyeLash.GetComponent<TweenAlpha>().ResetToBeginning();
         eyeLash.transform.Find("particleOne").gameObject.SetActive(false);
         eyeLash.transform.Find("particleTwo").gameObject.SetActive(false);
