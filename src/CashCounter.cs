@@ -107,7 +107,6 @@ public class CashCounter : BaseMenu
 
     public void ItemScanned()
     {
-        CancelInvoke("ItemScanned");
         Singleton<GameManager>.Instance.CashCounter++;
         ItemNextGetReady(Singleton<GameManager>.Instance.CashCounter);
     }
