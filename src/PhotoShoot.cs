@@ -198,7 +198,7 @@ public class PhotoShoot : BaseMenu
 			rightHand.SetActive(false);
 			// A fresh copy goes on the cover, so the shared character itself stays as it is under
 			// _LevelLogic.
-			magOneChild = (GameObject)Instantiate(Singleton<GameManager>.Instance.DressUpCharacter , Vector3.zero , Quaternion.identity);
+			magOneChild = Instantiate(Singleton<GameManager>.Instance.DressUpCharacter , Vector3.zero , Quaternion.identity);
 
 			magOneChild.transform.parent = magOneOne.transform;
 			magOneChild.SetActive(true);
@@ -227,7 +227,7 @@ public class PhotoShoot : BaseMenu
 			magTwoTwo.GetComponent<TweenScale>().PlayForward();
 			childObject.SetActive(false);
 			rightHand.SetActive(false);
-			magOneChild = (GameObject)Instantiate(Singleton<GameManager>.Instance.DressUpCharacter , Vector3.zero , Quaternion.identity);
+			magOneChild = Instantiate(Singleton<GameManager>.Instance.DressUpCharacter , Vector3.zero , Quaternion.identity);
 
 			magOneChild.transform.parent = magTwoTwo.transform;
 			magOneChild.SetActive(true);
@@ -253,7 +253,7 @@ public class PhotoShoot : BaseMenu
 			magThreeThree.GetComponent<TweenScale>().PlayForward();
 			childObject.SetActive(false);
 			rightHand.SetActive(false);
-			magOneChild = (GameObject)Instantiate(Singleton<GameManager>.Instance.DressUpCharacter , Vector3.zero , Quaternion.identity);
+			magOneChild = Instantiate(Singleton<GameManager>.Instance.DressUpCharacter , Vector3.zero , Quaternion.identity);
 
 			magOneChild.transform.parent = magThreeThree.transform;
 			magOneChild.SetActive(true);
