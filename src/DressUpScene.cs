@@ -121,7 +121,7 @@ public class DressUpScene : BaseMenu
 			leftHand.GetComponent<SpriteRenderer>().sprite = characterOne[6];
 			rightHand.GetComponent<Image>().sprite = characterOne[7];
 			rightShoulder.GetComponent<SpriteRenderer>().sprite = characterOne[8];
-			hair.GetComponent<SpriteRenderer>().sprite = this.hairSprite[4];
+			hair.GetComponent<SpriteRenderer>().sprite = hairSprite[4];
 		}
 
 		if (Singleton<GameManager>.Instance.SelectedCharacter == 2)
@@ -135,7 +135,7 @@ public class DressUpScene : BaseMenu
 			leftHand.GetComponent<SpriteRenderer>().sprite = characterTwo[6];
 			rightHand.GetComponent<Image>().sprite = characterTwo[7];
 			rightShoulder.GetComponent<SpriteRenderer>().sprite = characterTwo[8];
-			hair.GetComponent<SpriteRenderer>().sprite = this.hairSprite[9];
+			hair.GetComponent<SpriteRenderer>().sprite = hairSprite[9];
 		}
 
 		if (Singleton<GameManager>.Instance.SelectedCharacter == 3)
@@ -149,7 +149,7 @@ public class DressUpScene : BaseMenu
 			leftHand.GetComponent<SpriteRenderer>().sprite = characterThree[6];
 			rightHand.GetComponent<Image>().sprite = characterThree[7];
 			rightShoulder.GetComponent<SpriteRenderer>().sprite = characterThree[8];
-			hair.GetComponent<SpriteRenderer>().sprite = this.hairSprite[8];
+			hair.GetComponent<SpriteRenderer>().sprite = hairSprite[8];
 		}
 
 
@@ -164,7 +164,7 @@ public class DressUpScene : BaseMenu
 			cheekShades.GetComponent<SpriteRenderer>().sprite = cheekshadeSprite[Singleton<GameManager>.Instance.cheekShades];
 			eyeShades.GetComponent<SpriteRenderer>().sprite = eyeShadeSprite[Singleton<GameManager>.Instance.eyeShades];
 			necklace.GetComponent<SpriteRenderer>().sprite = necklaceSprite[Singleton<GameManager>.Instance.necklace];
-			gift.GetComponent<SpriteRenderer>().sprite = this.giftSprite[Singleton<GameManager>.Instance.gift];
+			gift.GetComponent<SpriteRenderer>().sprite = giftSprite[Singleton<GameManager>.Instance.gift];
 			earing.GetComponent<SpriteRenderer>().sprite = earingRingSprite[Singleton<GameManager>.Instance.earing];
 			eyeLash.GetComponent<SpriteRenderer>().sprite = lashesSprite[Singleton<GameManager>.Instance.lashes];
 		}
