@@ -97,7 +97,7 @@ public class ShopingArea : BaseMenu
 		Debug.Log("numone : " + numOne[6] + " --- numTwo" + numOne[7]);
 		// A shelf item matches when its object name is the index in decimal, e.g. "2". The two
 		// indices of a pair differ, so at most one branch runs per tap.
-		if(bag.name.Equals(string.Empty + numOne[6]))
+		if(bag.name.Equals(numOne[6].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -111,7 +111,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[6].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(bag.name.Equals(string.Empty + numOne[7]))
+		if(bag.name.Equals(numOne[7].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -127,7 +127,7 @@ public class ShopingArea : BaseMenu
 	public void OnDressButtonClick(GameObject dress)
 	{
 		Debug.Log("numone : " + numOne[4] + " --- numTwo" + numOne[5]);
-		if(dress.name.Equals(string.Empty + numOne[4]))
+		if(dress.name.Equals(numOne[4].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -139,7 +139,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[4].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(dress.name.Equals(string.Empty + numOne[5]))
+		if(dress.name.Equals(numOne[5].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -155,7 +155,7 @@ public class ShopingArea : BaseMenu
 	public void OnGiftButtonClick(GameObject gift)
 	{
 		Debug.Log("numone : " + numOne[8] + " --- numTwo" + numOne[9]);
-		if(gift.name.Equals(string.Empty + numOne[8]))
+		if(gift.name.Equals(numOne[8].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -167,7 +167,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[8].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(gift.name.Equals(string.Empty + numOne[9]))
+		if(gift.name.Equals(numOne[9].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -183,7 +183,7 @@ public class ShopingArea : BaseMenu
 	public void OnMakeUpClick(GameObject makeUp)
 	{
 		Debug.Log("numone : " + numOne[2] + " --- numTwo" + numOne[3]);
-		if(makeUp.name.Equals(string.Empty + numOne[2]))
+		if(makeUp.name.Equals(numOne[2].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -195,7 +195,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[2].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(makeUp.name.Equals(string.Empty + numOne[3]))
+		if(makeUp.name.Equals(numOne[3].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -211,7 +211,7 @@ public class ShopingArea : BaseMenu
 	public void OnShoeClick(GameObject shoe)
 	{
 		Debug.Log("numone : " + numOne[0] + " --- numTwo" + numOne[1]);
-		if(shoe.name.Equals(string.Empty + numOne[0]))
+		if(shoe.name.Equals(numOne[0].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -223,7 +223,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[0].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(shoe.name.Equals(string.Empty + numOne[1]))
+		if(shoe.name.Equals(numOne[1].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
