@@ -25,7 +25,6 @@ public class ShopingArea : BaseMenu
 	/// </summary>
 	int[] numOne;
 	int numTwo;
-	int temp;
 	int mainGameCounter;
 	public GameObject gameEndParticle;
 	public GameObject nextScene;
