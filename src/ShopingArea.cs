@@ -23,7 +23,7 @@ public class ShopingArea : BaseMenu
 	/// Slots come in pairs: 0–1 shoes, 2–3 make-up, 4–5 dress, 6–7 bag, 8–9 gift. itemInGrid uses
 	/// the same indices.
 	/// </summary>
-	int[] numOne;
+	int[] shoppingList;
 	int numTwo;
 	int mainGameCounter;
 	public GameObject gameEndParticle;
@@ -34,31 +34,31 @@ public class ShopingArea : BaseMenu
 	{
 		Singleton<SoundManager>.Instance.PlayBackGround(1);
 		mainGameCounter = 0;
-		numOne = new int[10];
+		shoppingList = new int[10];
 
 		// Random.Range with ints excludes max, so the limits 4, 5, 4, 3, 4 give indices 0–3, 0–4,
 		// 0–3, 0–2, 0–3. Each sprite array must hold at least that many entries.
-		itemInGrid[0].GetComponent<UnityEngine.UI.Image>().sprite = shoeGrid[numOne[0] = NumOneGeneration(4)];
-		itemInGrid[1].GetComponent<UnityEngine.UI.Image>().sprite = shoeGrid[numOne[1] = NumTwoGeneration(4 , numOne[0])];
+		itemInGrid[0].GetComponent<UnityEngine.UI.Image>().sprite = shoeGrid[shoppingList[0] = NumOneGeneration(4)];
+		itemInGrid[1].GetComponent<UnityEngine.UI.Image>().sprite = shoeGrid[shoppingList[1] = NumTwoGeneration(4 , shoppingList[0])];
 
-		itemInGrid[2].GetComponent<UnityEngine.UI.Image>().sprite = makeUpGrid[numOne[2] = NumOneGeneration(5)];
-		itemInGrid[3].GetComponent<UnityEngine.UI.Image>().sprite = makeUpGrid[numOne[3] = NumTwoGeneration(5 , numOne[2])];
+		itemInGrid[2].GetComponent<UnityEngine.UI.Image>().sprite = makeUpGrid[shoppingList[2] = NumOneGeneration(5)];
+		itemInGrid[3].GetComponent<UnityEngine.UI.Image>().sprite = makeUpGrid[shoppingList[3] = NumTwoGeneration(5 , shoppingList[2])];
 
-		itemInGrid[4].GetComponent<UnityEngine.UI.Image>().sprite = dressGrid[numOne[4] = NumOneGeneration(4)];
-		itemInGrid[5].GetComponent<UnityEngine.UI.Image>().sprite = dressGrid[numOne[5] = NumTwoGeneration(4 , numOne[4])];
+		itemInGrid[4].GetComponent<UnityEngine.UI.Image>().sprite = dressGrid[shoppingList[4] = NumOneGeneration(4)];
+		itemInGrid[5].GetComponent<UnityEngine.UI.Image>().sprite = dressGrid[shoppingList[5] = NumTwoGeneration(4 , shoppingList[4])];
 	
-		itemInGrid[6].GetComponent<UnityEngine.UI.Image>().sprite = bagGrid[numOne[6] = NumOneGeneration(3)];
-		itemInGrid[7].GetComponent<UnityEngine.UI.Image>().sprite = bagGrid[numOne[7] = NumTwoGeneration(3 , numOne[6])];
+		itemInGrid[6].GetComponent<UnityEngine.UI.Image>().sprite = bagGrid[shoppingList[6] = NumOneGeneration(3)];
+		itemInGrid[7].GetComponent<UnityEngine.UI.Image>().sprite = bagGrid[shoppingList[7] = NumTwoGeneration(3 , shoppingList[6])];
 
-		itemInGrid[8].GetComponent<UnityEngine.UI.Image>().sprite = giftGrid[numOne[8] = NumOneGeneration(4)];
-		itemInGrid[9].GetComponent<UnityEngine.UI.Image>().sprite = giftGrid[numOne[9] = NumTwoGeneration(4 , numOne[8])];
+		itemInGrid[8].GetComponent<UnityEngine.UI.Image>().sprite = giftGrid[shoppingList[8] = NumOneGeneration(4)];
+		itemInGrid[9].GetComponent<UnityEngine.UI.Image>().sprite = giftGrid[shoppingList[9] = NumTwoGeneration(4 , shoppingList[8])];
 		
 		// Copied into GameManager so the chosen items remain available after this screen.
 		// itemForCasher needs at least ten slots.
-		for(int i = 0; i < numOne.Length;i ++)
+		for(int i = 0; i < shoppingList.Length;i ++)
 		{
-			Singleton<GameManager>.Instance.itemForCasher[i] = numOne[i];
-			Debug.Log("value : " +numOne[i]);
+			Singleton<GameManager>.Instance.itemForCasher[i] = shoppingList[i];
+			Debug.Log("value : " +shoppingList[i]);
 		}
 		
 	}
@@ -93,10 +93,10 @@ public class ShopingArea : BaseMenu
 	public void OnBagButtonClick(GameObject bag)
 	{
 		
-		Debug.Log("numone : " + numOne[6] + " --- numTwo" + numOne[7]);
+		Debug.Log("numone : " + shoppingList[6] + " --- numTwo" + shoppingList[7]);
 		// A shelf item matches when its object name is the index in decimal, e.g. "2". The two
 		// indices of a pair differ, so at most one branch runs per tap.
-		if(bag.name.Equals(numOne[6].ToString()))
+		if(bag.name.Equals(shoppingList[6].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -110,7 +110,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[6].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(bag.name.Equals(numOne[7].ToString()))
+		if(bag.name.Equals(shoppingList[7].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -125,8 +125,8 @@ public class ShopingArea : BaseMenu
 	}
 	public void OnDressButtonClick(GameObject dress)
 	{
-		Debug.Log("numone : " + numOne[4] + " --- numTwo" + numOne[5]);
-		if(dress.name.Equals(numOne[4].ToString()))
+		Debug.Log("numone : " + shoppingList[4] + " --- numTwo" + shoppingList[5]);
+		if(dress.name.Equals(shoppingList[4].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -138,7 +138,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[4].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(dress.name.Equals(numOne[5].ToString()))
+		if(dress.name.Equals(shoppingList[5].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -153,8 +153,8 @@ public class ShopingArea : BaseMenu
 	}
 	public void OnGiftButtonClick(GameObject gift)
 	{
-		Debug.Log("numone : " + numOne[8] + " --- numTwo" + numOne[9]);
-		if(gift.name.Equals(numOne[8].ToString()))
+		Debug.Log("numone : " + shoppingList[8] + " --- numTwo" + shoppingList[9]);
+		if(gift.name.Equals(shoppingList[8].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -166,7 +166,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[8].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(gift.name.Equals(numOne[9].ToString()))
+		if(gift.name.Equals(shoppingList[9].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -181,8 +181,8 @@ public class ShopingArea : BaseMenu
 	}
 	public void OnMakeUpClick(GameObject makeUp)
 	{
-		Debug.Log("numone : " + numOne[2] + " --- numTwo" + numOne[3]);
-		if(makeUp.name.Equals(numOne[2].ToString()))
+		Debug.Log("numone : " + shoppingList[2] + " --- numTwo" + shoppingList[3]);
+		if(makeUp.name.Equals(shoppingList[2].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -194,7 +194,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[2].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(makeUp.name.Equals(numOne[3].ToString()))
+		if(makeUp.name.Equals(shoppingList[3].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -209,8 +209,8 @@ public class ShopingArea : BaseMenu
 	}
 	public void OnShoeClick(GameObject shoe)
 	{
-		Debug.Log("numone : " + numOne[0] + " --- numTwo" + numOne[1]);
-		if(shoe.name.Equals(numOne[0].ToString()))
+		Debug.Log("numone : " + shoppingList[0] + " --- numTwo" + shoppingList[1]);
+		if(shoe.name.Equals(shoppingList[0].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
@@ -222,7 +222,7 @@ public class ShopingArea : BaseMenu
 			itemInGrid[0].transform.Find("tick").gameObject.GetComponent<TweenScale>().PlayForward();
             GameEndCounter();
 		}
-		if(shoe.name.Equals(numOne[1].ToString()))
+		if(shoe.name.Equals(shoppingList[1].ToString()))
 		{
 			Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 
