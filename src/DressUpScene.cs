@@ -223,13 +223,13 @@ public class DressUpScene : BaseMenu
 	/// a number throws FormatException. The same rule applies to the dress, shoe, bag and gift
 	/// handlers.
 	/// </summary>
-	public void OnHairGridPress(GameObject name)
+	public void OnHairGridPress(GameObject button)
 	{
 		Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 		// Cancelling first means repeated taps restart the 1.5 s particle timer instead of
 		// stacking calls.
 		CancelInvoke("RemoveHairParticle");
-		hair.GetComponent<SpriteRenderer>().sprite = hairSprite[int.Parse(name.name) - 1];
+		hair.GetComponent<SpriteRenderer>().sprite = hairSprite[int.Parse(button.name) - 1];
 		hair.transform.Find("particleOne").gameObject.SetActive(true);
 		tickArray[0].SetActive(true);
 		isOne = true;
@@ -259,12 +259,12 @@ public class DressUpScene : BaseMenu
 
 	}
 
-	public void OnDressGridClick(GameObject name)
+	public void OnDressGridClick(GameObject button)
 	{
 		Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 		tickArray[1].SetActive(true);
 		CancelInvoke("RemoveDressParticle");
-		dress.GetComponent<SpriteRenderer>().sprite = dressSprite[int.Parse(name.name) - 1];
+		dress.GetComponent<SpriteRenderer>().sprite = dressSprite[int.Parse(button.name) - 1];
 		dress.transform.Find("particleOne").gameObject.SetActive(true);
 		isTwo = true;
 		Invoke("RemoveDressParticle", 1.5f);
@@ -290,12 +290,12 @@ public class DressUpScene : BaseMenu
 
 	}
 
-	public void OnShoeGridClick(GameObject name)
+	public void OnShoeGridClick(GameObject button)
 	{
 		Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 		tickArray[2].SetActive(true);
 		CancelInvoke("RemoveShoeParticle");
-		shoe.GetComponent<SpriteRenderer>().sprite = shoeSprite[int.Parse(name.name) - 1];
+		shoe.GetComponent<SpriteRenderer>().sprite = shoeSprite[int.Parse(button.name) - 1];
 		shoe.transform.Find("particleOne").gameObject.SetActive(true);
 		shoe.transform.Find("particleTwo").gameObject.SetActive(true);
 		isThree = true;
@@ -322,13 +322,13 @@ public class DressUpScene : BaseMenu
 		bagGrid.GetComponent<TweenPosition>().PlayForward();
 	}
 
-	public void OnBagButtonPress(GameObject name)
+	public void OnBagButtonPress(GameObject button)
 	{
 		Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 		tickArray[3].SetActive(true);
 
 		CancelInvoke("RemoveBagParticle");
-		bag.GetComponent<SpriteRenderer>().sprite = bagSprite[int.Parse(name.name) - 1];
+		bag.GetComponent<SpriteRenderer>().sprite = bagSprite[int.Parse(button.name) - 1];
 		bag.transform.Find("particleTwo").gameObject.SetActive(true);
 		isFour = true;
 		Invoke("RemoveBagParticle", 1.5f);
@@ -353,12 +353,12 @@ public class DressUpScene : BaseMenu
 		giftGrid.GetComponent<TweenPosition>().PlayForward();
 	}
 
-	public void OnGiftGridPress(GameObject name)
+	public void OnGiftGridPress(GameObject button)
 	{
 		Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
 		tickArray[4].SetActive(true);
 		CancelInvoke("RemoveGiftParticle");
-		gift.GetComponent<SpriteRenderer>().sprite = giftSprite[int.Parse(name.name) - 1];
+		gift.GetComponent<SpriteRenderer>().sprite = giftSprite[int.Parse(button.name) - 1];
 		gift.transform.Find("particleOne").gameObject.SetActive(true);
 		isFive = true;
 		Invoke("RemoveGiftParticle", 1f);

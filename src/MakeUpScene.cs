@@ -214,17 +214,17 @@ public class MakeUpScene : BaseMenu
     /// and a number past the array's length throws IndexOutOfRangeException, after the sound has
     /// already played.
     /// </summary>
-    public void GridEyeClick(GameObject name)
+    public void GridEyeClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.eye = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.eye = (int.Parse(button.name) - 1);
         CancelInvoke("EyeFrontParticleOff");
         // Turning the particles off and back on restarts them when an item is picked again before
         // EyeFrontParticleOff has run. The CancelInvoke above drops the pending off-call, so the
         // new 1.5 s timer is the only one left.
         eyeFront.transform.Find("particleOne").gameObject.SetActive(false);
         eyeFront.transform.Find("particleTwo").gameObject.SetActive(false);
-        eyeFront.GetComponent<SpriteRenderer>().sprite = eyeSprite[(int.Parse(name.name) - 1)];
+        eyeFront.GetComponent<SpriteRenderer>().sprite = eyeSprite[(int.Parse(button.name) - 1)];
         eyeFront.transform.Find("particleOne").gameObject.SetActive(true);
         eyeFront.transform.Find("particleTwo").gameObject.SetActive(true);
         tickArray[0].SetActive(true);
@@ -257,10 +257,10 @@ public class MakeUpScene : BaseMenu
         cheekShadeGrid.GetComponent<TweenPosition>().PlayForward();
     }
 
-    public void GridSheekShadeClick(GameObject name)
+    public void GridSheekShadeClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.cheekShades = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.cheekShades = (int.Parse(button.name) - 1);
         CancelInvoke("CheekShadeParticleOff");
         // Both stages of the cheek animation are cancelled so a quick re-pick restarts from the
         // brush stage instead of jumping to particles.
@@ -271,7 +271,7 @@ public class MakeUpScene : BaseMenu
         // CheekShadeParticleOff clears the particles 1.5 s after that.
         cheekShade.transform.Find("toolOne").gameObject.SetActive(false);
         cheekShade.transform.Find("toolTwo").gameObject.SetActive(false);
-        cheekShade.GetComponent<SpriteRenderer>().sprite = cheekShadeSprite[(int.Parse(name.name) - 1)];
+        cheekShade.GetComponent<SpriteRenderer>().sprite = cheekShadeSprite[(int.Parse(button.name) - 1)];
         cheekShade.transform.Find("toolOne").gameObject.SetActive(true);
         cheekShade.transform.Find("toolTwo").gameObject.SetActive(true);
         tickArray[1].SetActive(true);
@@ -311,10 +311,10 @@ public class MakeUpScene : BaseMenu
         eyeShadeGrid.GetComponent<TweenPosition>().PlayForward();
     }
 
-    public void GridEyeShadeClick(GameObject name)
+    public void GridEyeShadeClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.eyeShades = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.eyeShades = (int.Parse(button.name) - 1);
         // Pins eyeBlink visible and stops the blink loop so the eye shadow tool plays over a still
         // face. EyeShadeParticleOff restarts the loop about 4.05 s after the click (2.05 + 1.5 +
         // 0.5).
@@ -329,7 +329,7 @@ public class MakeUpScene : BaseMenu
         eyeShades.transform.Find("particleOne").gameObject.SetActive(false);
         eyeShades.transform.Find("particleTwo").gameObject.SetActive(false);
         eyeShades.transform.Find("toolShade").gameObject.SetActive(true);
-        eyeShades.GetComponent<SpriteRenderer>().sprite = eyeShareSprite[(int.Parse(name.name) - 1)];
+        eyeShades.GetComponent<SpriteRenderer>().sprite = eyeShareSprite[(int.Parse(button.name) - 1)];
         eyeShades.transform.Find("toolShade").gameObject.GetComponent<Animator>().enabled = true;
         tickArray[2].SetActive(true);
         isThree = true;
@@ -375,16 +375,16 @@ public class MakeUpScene : BaseMenu
         lipStickGrid.GetComponent<TweenPosition>().PlayForward();
     }
 
-    public void GridLipstickClick(GameObject name)
+    public void GridLipstickClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.lipstick = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.lipstick = (int.Parse(button.name) - 1);
         CancelInvoke("LipsParticleOff");
         lips.transform.Find("particleOne").gameObject.SetActive(false);
         lips.GetComponent<TweenAlpha>().ResetToBeginning();
         lipstickTool.GetComponent<TweenScale>().PlayForward();
-        lipstickTool.GetComponent<SpriteRenderer>().sprite = lipstickToolSprite[(int.Parse(name.name) - 1)];
-        lips.GetComponent<SpriteRenderer>().sprite = lipsSprite[(int.Parse(name.name) - 1)];
+        lipstickTool.GetComponent<SpriteRenderer>().sprite = lipstickToolSprite[(int.Parse(button.name) - 1)];
+        lips.GetComponent<SpriteRenderer>().sprite = lipsSprite[(int.Parse(button.name) - 1)];
         // The new lips sprite is set but kept fully transparent. It only appears when
         // OnLipstickToolComplete plays the lips TweenAlpha, so picking a lipstick never shows the
         // colour before that call.
@@ -430,12 +430,12 @@ public class MakeUpScene : BaseMenu
         hairGrid.GetComponent<TweenPosition>().PlayForward();
     }
 
-    public void GridHairClick(GameObject name)
+    public void GridHairClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.hair = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.hair = (int.Parse(button.name) - 1);
         CancelInvoke("HairParticleOff");
-        hair.GetComponent<SpriteRenderer>().sprite = hairSprite[(int.Parse(name.name) - 1)];
+        hair.GetComponent<SpriteRenderer>().sprite = hairSprite[(int.Parse(button.name) - 1)];
         hair.transform.Find("particleOne").gameObject.SetActive(true);
         tickArray[4].SetActive(true);
         isFive = true;
@@ -463,13 +463,13 @@ public class MakeUpScene : BaseMenu
         necklaceGrid.GetComponent<TweenPosition>().PlayForward();
     }
 
-    public void GridNecklaceClick(GameObject name)
+    public void GridNecklaceClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.necklace = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.necklace = (int.Parse(button.name) - 1);
         CancelInvoke("NecklaceParticleOff");
         necklace.transform.Find("particleOne").gameObject.SetActive(false);
-        necklace.GetComponent<SpriteRenderer>().sprite = necklaceSprite[(int.Parse(name.name) - 1)];
+        necklace.GetComponent<SpriteRenderer>().sprite = necklaceSprite[(int.Parse(button.name) - 1)];
         necklace.transform.Find("particleOne").gameObject.SetActive(true);
         tickArray[5].SetActive(true);
         isSix = true;
@@ -495,13 +495,13 @@ public class MakeUpScene : BaseMenu
         giftGrid.GetComponent<TweenPosition>().PlayForward();
     }
 
-    public void GridGiftClick(GameObject name)
+    public void GridGiftClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.gift = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.gift = (int.Parse(button.name) - 1);
         CancelInvoke("GiftParticleOff");
         gift.transform.Find("particleOne").gameObject.SetActive(false);
-        gift.GetComponent<SpriteRenderer>().sprite = giftSprite[(int.Parse(name.name) - 1)];
+        gift.GetComponent<SpriteRenderer>().sprite = giftSprite[(int.Parse(button.name) - 1)];
         gift.transform.Find("particleOne").gameObject.SetActive(true);
         tickArray[6].SetActive(true);
         isSeven = true;
@@ -530,14 +530,14 @@ public class MakeUpScene : BaseMenu
         earingGrid.GetComponent<TweenPosition>().PlayForward();
     }
 
-    public void GridEaringClick(GameObject name)
+    public void GridEaringClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.earing = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.earing = (int.Parse(button.name) - 1);
         CancelInvoke("EaringParticleOff");
         earing.transform.Find("particleOne").gameObject.SetActive(false);
         earing.transform.Find("particleTwo").gameObject.SetActive(false);
-        earing.GetComponent<SpriteRenderer>().sprite = earingSprite[(int.Parse(name.name) - 1)];
+        earing.GetComponent<SpriteRenderer>().sprite = earingSprite[(int.Parse(button.name) - 1)];
         earing.transform.Find("particleOne").gameObject.SetActive(true);
         earing.transform.Find("particleTwo").gameObject.SetActive(true);
         tickArray[7].SetActive(true);
@@ -567,10 +567,10 @@ public class MakeUpScene : BaseMenu
         lasheGrid.GetComponent<TweenPosition>().PlayForward();
     }
 
-    public void GridLashesClick(GameObject name)
+    public void GridLashesClick(GameObject button)
     {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Sparkle);
-        Singleton<GameManager>.Instance.lashes = (int.Parse(name.name) - 1);
+        Singleton<GameManager>.Instance.lashes = (int.Parse(button.name) - 1);
         // The opposite of eye shadow: eyeBlink is hidden and the loop paused while the lash tool
         // plays. LashesParticleOff resumes blinking 3.1 s after the click (1.5 + 1.5 + 0.1).
         eyeBlink.SetActive(false);
@@ -581,7 +581,7 @@ public class MakeUpScene : BaseMenu
         eyeLash.GetComponent<TweenAlpha>().ResetToBeginning();
         eyeLash.transform.Find("particleOne").gameObject.SetActive(false);
         eyeLash.transform.Find("particleTwo").gameObject.SetActive(false);
-        eyeLash.GetComponent<SpriteRenderer>().sprite = lasheSprite[(int.Parse(name.name) - 1)];
+        eyeLash.GetComponent<SpriteRenderer>().sprite = lasheSprite[(int.Parse(button.name) - 1)];
         eyeLash.transform.Find("toolEyeLash").gameObject.SetActive(true);
         eyeLash.transform.Find("toolEyeLash").gameObject.GetComponent<Animator>().enabled = true;
         tickArray[8].SetActive(true);
