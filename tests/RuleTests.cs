@@ -6,7 +6,7 @@ using Xunit;
 using State = GameManager.GameState;
 
 /// <summary>
-/// The rules that the jobs rest on: navigation, the map's locks and prompt, the way on from each
+/// The rules that the game rests on: navigation, the map's locks and prompt, the way on from each
 /// screen, the saved make-up, the shop's picks and the till.
 /// </summary>
 public class RuleTests : GameTest

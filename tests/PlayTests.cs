@@ -5,9 +5,9 @@ using Xunit;
 using State = GameManager.GameState;
 
 /// <summary>
-/// One short test a job, played through the player's scene as a user would.
+/// Plays each part of the game once through the player's scene, as a user would.
 /// </summary>
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
 	[Fact]
 	public void StartShowsOneOfTheFirstThreeItemsThenCharacterSelection()
